@@ -43,6 +43,8 @@ public class ADScript : MonoBehaviour
     // Use this for initialization
     void Start()
     {
+        // The title scene's ADScript becomes the one every scene's ad call reaches.
+        instance = this;
         // Keeps this object across scene loads, so its event handlers and loaded ads stay alive
         // after the first scene unloads.
         DontDestroyOnLoad(gameObject);

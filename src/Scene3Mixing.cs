@@ -91,7 +91,8 @@ public class Scene3Mixing : MonoBehaviour {
             else{
 
                 // Removing Drag and the collider stops the machine from being dragged or touched
-                // again.
+                // again, and turning the flag off ends the mixing, so this runs once.
+                GameManager.Instance.b_mixing = false;
                 Destroy(GameObject.Find("Mechine").GetComponent<Drag>());
                 Destroy(GameObject.Find("Mechine").GetComponent<BoxCollider>());
                 GameObject.Find("Mechine").transform.DOLocalMove(new Vector3(12,2,0),1f);

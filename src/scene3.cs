@@ -157,6 +157,7 @@ public class scene3 : MonoBehaviour
         // Three yoyo loops of one second shake the item up and down for about the 2s wait plus one
         // more second.
         GameObject.Find("item6").transform.DOMove(new Vector3(-2.19f, 1.54f, 0f), 1).SetEase(Ease.OutBack).SetLoops(3,LoopType.Yoyo);
+        GameObject.Find("item6l").transform.DOScale(1, 1).SetEase(Ease.OutExpo);
         yield return new WaitForSeconds(2f);
         GameObject.Find("item6").transform.DOLocalRotate(new Vector3(0f, 0f, 0f), .5f);
         yield return new WaitForSeconds(.5f);
