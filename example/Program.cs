@@ -202,9 +202,10 @@ static class Program
         Make("bowl", -8, -0.64f);
         Make("bowl-layer", -2, -0.64f);
         Make("Roller", 1.95f, -8);
-        Painted(Make("RollerLayer", 9.5f, 0), "dough");
-        Hide(GameObject.Find("RollerLayer"));
-        GameObject.Find("RollerLayer").GetComponent<SpriteRenderer>().sortingOrder = 5;
+        GameObject layer = Make("RollerLayer", 9.5f, 0);
+        Painted(layer, "dough");
+        Hide(layer);
+        layer.GetComponent<SpriteRenderer>().sortingOrder = 5;
         GameObject rolled = Make("RollerLayer (1)", 9.5f, 0, typeof(Animator), typeof(AnimationComplete));
         Painted(rolled, "dough-rolled");
         Animator rolling = rolled.GetComponent<Animator>();
