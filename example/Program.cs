@@ -59,7 +59,8 @@ static class Program
             case "key":
                 if (!Enum.TryParse(rest[0], out KeyCode key)) { Console.WriteLine("no key " + rest[0]); return; }
                 Input.keysHeld.Add(key);
-                Player.Frame(Step);
+                Input.keysDown.Add(key);
+                for (int i = rest.Length > 1 ? (int)Math.Round(Number(rest[1]) / Step) : 1; i > 0 && !Player.Quit; i--) Player.Frame(Step);
                 Input.keysHeld.Remove(key);
                 break;
             case "load":

@@ -32,7 +32,7 @@ public class ADScript : MonoBehaviour
         {
             if (ADScript.instance == null)
             {
-                ADScript.instance = new ADScript();
+                ADScript.instance = FindObjectOfType<ADScript>();
             }
             return ADScript.instance;
         }

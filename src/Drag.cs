@@ -42,6 +42,18 @@ public class Drag : MonoBehaviour
 
     }
 
+    // MouseUp
+    private void OnMouseUp()
+    {
+        Cursor.visible = true;
+    }
+
+    // A drop zone removes this component while the mouse is still held, so no MouseUp comes.
+    private void OnDestroy()
+    {
+        Cursor.visible = true;
+    }
+
     private void OnMouseDrag()
     {
         // 将鼠标的XY坐标转换为世界坐标系下的坐标

@@ -11,7 +11,7 @@ public class LiveObject : MonoBehaviour {
 
     // Update is called once per frame
     void Update () {
-		if(Input.GetKey(KeyCode.Escape))
+		if(Input.GetKeyDown(KeyCode.Escape))
         {
             // In any later scene Escape loads build index 0, and in scene 0 it quits.
             if(SceneManager.GetActiveScene().buildIndex > 0)

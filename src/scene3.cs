@@ -57,7 +57,8 @@ public class scene3 : MonoBehaviour
         GameObject.Find("item1").transform.DOLocalMove(new Vector3(10f, 2, 0f), .5f);
         yield return new WaitForSeconds(1f);
         GameObject.Find("item2").transform.DOLocalMove(new Vector3(3f, -0.43f, 0f), 1f);
-        // Adding Drag here lets the next item be grabbed at once, while it is still sliding in.
+        yield return new WaitForSeconds(1f);
+        // As with item1, Drag is only added once the slide-in has ended.
         GameObject.Find("item2").AddComponent<Drag>();
     }
     public void Item2DragActivity()
@@ -81,6 +82,7 @@ public class scene3 : MonoBehaviour
         // The chain is strict: item3 only arrives after item2 is done, and so on up to item6, so
         // skipping a DragActivity stalls the step.
         GameObject.Find("item3").transform.DOLocalMove(new Vector3(3f, -0.43f, 0f), 1f);
+        yield return new WaitForSeconds(1f);
         GameObject.Find("item3").AddComponent<Drag>();
     }
     public void Item3DragActivity()
@@ -101,6 +103,7 @@ public class scene3 : MonoBehaviour
         GameObject.Find("item3").transform.DOLocalMove(new Vector3(10f, 2, 0f), .5f);
         yield return new WaitForSeconds(1f);
         GameObject.Find("item4").transform.DOLocalMove(new Vector3(3f, -0.43f, 0f), 1f);
+        yield return new WaitForSeconds(1f);
         GameObject.Find("item4").AddComponent<Drag>();
     }
     public void Item4DragActivity()
@@ -120,6 +123,7 @@ public class scene3 : MonoBehaviour
         GameObject.Find("item4").transform.DOLocalMove(new Vector3(10f, 2, 0f), .5f);
         yield return new WaitForSeconds(1f);
         GameObject.Find("item5").transform.DOLocalMove(new Vector3(3f, -0.43f, 0f), 1f);
+        yield return new WaitForSeconds(1f);
         GameObject.Find("item5").AddComponent<Drag>();
     }
     public void Item5DragActivity()
@@ -142,6 +146,7 @@ public class scene3 : MonoBehaviour
         GameObject.Find("item5").transform.DOLocalMove(new Vector3(10f, 2, 0f), .5f);
         yield return new WaitForSeconds(1f);
         GameObject.Find("item6").transform.DOLocalMove(new Vector3(3f, -0.43f, 0f), 1f);
+        yield return new WaitForSeconds(1f);
         GameObject.Find("item6").AddComponent<Drag>();
     }
     public void Item6DragActivity()

@@ -69,8 +69,11 @@ namespace UnityEngine
         public static Vector3 mousePosition { get; set; }
         public static bool mouseHeld;
         public static readonly HashSet<KeyCode> keysHeld = new HashSet<KeyCode>();
+        /// <summary>The keys pressed since the last frame ended.</summary>
+        public static readonly HashSet<KeyCode> keysDown = new HashSet<KeyCode>();
         internal static bool down, wasHeld;
         public static bool GetKey(KeyCode key) => keysHeld.Contains(key);
+        public static bool GetKeyDown(KeyCode key) => keysDown.Contains(key);
         public static bool GetMouseButtonDown(int button) => button == 0 && down;
     }
 
@@ -110,6 +113,9 @@ namespace UnityEngine
 
         /// <summary>Keeps a root object, with its children, across scene loads.</summary>
         public static void DontDestroyOnLoad(GameObject target) => target.kept = true;
+
+        /// <summary>A component of that type on an active object, or null.</summary>
+        public static T FindObjectOfType<T>() where T : Component => GameObject.all.Where(g => g.activeInHierarchy).SelectMany(g => g.components).OfType<T>().FirstOrDefault();
 
         public static GameObject Instantiate(GameObject original, Vector3 position, Quaternion rotation)
         {
@@ -406,6 +412,7 @@ namespace UnityEngine
             foreach (Routine routine in routines.ToArray()) routine.Resume();
             foreach (Object obj in destroying.ToArray()) Remove(obj);
             destroying.Clear();
+            Input.keysDown.Clear();
         }
 
         static List<Behaviour> Behaviours() => GameObject.all.Where(g => g.activeInHierarchy).SelectMany(g => g.components.OfType<Behaviour>()).ToList();

@@ -260,8 +260,10 @@ public class JobTests
     [Fact]
     public void EscapeGoesToTheTitleAndQuitsFromIt()
     {
-        string[] lines = Play("load 3", "key Escape", "key Escape", "show Scene1");
+        string[] lines = Play("load 3", "key Escape 0.1", "show Scene1", "key Escape");
         Assert.True(Index(lines, "scene: 3") < Array.LastIndexOf(lines, "scene: 0"));
+        // A key held for a few frames goes home only; quitting takes a new press.
+        Assert.Single(Shown(lines, "Scene1"));
         Assert.Equal("quit", lines.Last());
     }
 
