@@ -36,7 +36,7 @@ static class Program
         switch (command)
         {
             case "wait":
-                for (int i = (int)Math.Round(Number(rest[0]) / Step); i > 0 && !Player.Quit; i--) Player.Frame(Step);
+                Run(Number(rest[0]));
                 break;
             case "send":
                 bool withValue = rest.Length > 2 && int.TryParse(rest[^1], out _);
@@ -60,7 +60,7 @@ static class Program
                 if (!Enum.TryParse(rest[0], out KeyCode key)) { Console.WriteLine("no key " + rest[0]); return; }
                 Input.keysHeld.Add(key);
                 Input.keysDown.Add(key);
-                for (int i = rest.Length > 1 ? (int)Math.Round(Number(rest[1]) / Step) : 1; i > 0 && !Player.Quit; i--) Player.Frame(Step);
+                Run(rest.Length > 1 ? Number(rest[1]) : Step);
                 Input.keysHeld.Remove(key);
                 break;
             case "load":
@@ -74,6 +74,12 @@ static class Program
                 Console.WriteLine("no command " + command);
                 break;
         }
+    }
+
+    // Frames for that much game time, until the game quits.
+    static void Run(float seconds)
+    {
+        for (int i = (int)Math.Round(seconds / Step); i > 0 && !Player.Quit; i--) Player.Frame(Step);
     }
 
     static float Number(string word) => float.Parse(word, System.Globalization.CultureInfo.InvariantCulture);
