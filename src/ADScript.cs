@@ -63,7 +63,7 @@ public class ADScript : MonoBehaviour
         ad.initAdmob(BannerID, IntestitialID);
         
         // Chartboost must be created before cacheInterstitial is called.
-        ChartBoostINit();
+        ChartboostInit();
         ChartboostLoad();
         loadInterstitial();
         ChartboostSDK.Chartboost.setMediation(ChartboostSDK.CBMediation.AdMob, "1.0");
@@ -81,7 +81,7 @@ public class ADScript : MonoBehaviour
         ChartboostSDK.Chartboost.showInterstitial(ChartboostSDK.CBLocation.Default);
     }
 
-    void ChartBoostINit()
+    void ChartboostInit()
     {
         ChartboostSDK.Chartboost.CreateWithAppId(Android_CB_App_ID, Android_CB_App_Sign);
     }

@@ -33,10 +33,10 @@ public class Scene4 : MonoBehaviour {
 
         // The roller board only moves once the bowl has left the screen, which is what chains the
         // next step.
-        GameObject.Find("bowl").transform.DOLocalMove(new Vector3(-10, 0.5f, 0), 1f).SetDelay(1.5f).OnComplete(RollerBoadMOve);
+        GameObject.Find("bowl").transform.DOLocalMove(new Vector3(-10, 0.5f, 0), 1f).SetDelay(1.5f).OnComplete(RollerBoardMove);
                       
     }
-    void RollerBoadMOve()
+    void RollerBoardMove()
     {
          GameObject.Find("Roller").transform.DOLocalMove(new Vector3(9.5f,0,0), 0.3f);
          GameObject.Find("Roller").transform.DOScale(new Vector3(1,1,1), 0.3f);
