@@ -12,8 +12,7 @@ public class ButtonRotation : MonoBehaviour {
 
 		// It starts at the opposite angle, so with the default -20 the button swings from +20 to
 		// -20 and back.
-		float k = rotationValue * -1;
-		gameObject.transform.Rotate (new Vector3 (0,0,k));
+		gameObject.transform.Rotate (new Vector3 (0,0,rotationValue * -1));
 		iTween.RotateTo (gameObject, iTween.Hash ("z", rotationValue, "time", time, "looptype", iTween.LoopType.pingPong, "easetype", iTween.EaseType.linear));
 	}
 
